@@ -26,7 +26,7 @@ public class Snail : MonoBehaviour {
 		if (!GameEngine.e.onBossBattle) {
 
 				chopType = GameEngine.e.coinType; // sets the newly chopped coin type to the engines current type.
-				chewTime = 1 / (GameEngine.e.snailsChewTree + 1) + 0.5f;
+				chewTime = 1f / (GameEngine.e.snailsChewTree + 1) + 0.5f;
 
 				Vector2 moveDirection = new Vector2 (direction, 0); // the direction the snail is walking
 
