@@ -103,10 +103,10 @@ public class Scene {
 		// The battle, in the arena around x 70.
 		var f = Make("PlayerBoss", x: 70, y: -5, tag: "Player");
 		f.AddComponent<Rigidbody>();
-		f.AddComponent<Collider>();
+		f.AddComponent<Collider>().size = new Vector3(0.6f, 0.6f, 0.6f);
 		f.AddComponent<AudioSource>();
 		fighter = f.AddComponent<PlayerBoss>();
-		fighter.speed = 5;
+		fighter.speed = 6;
 		fighter.shoot = Clip("shoot");
 		fighter.sprite = Make("Sprite", f);
 		fighter.gun = Make("Gun", f);
@@ -118,7 +118,7 @@ public class Scene {
 		engine.boss.isBoss = true;
 		engine.boss.health = 400;
 		engine.boss.gun = Make("Gun", boss);
-		engine.boss.bullet = Bullet(prefabs, true, 6);
+		engine.boss.bullet = Bullet(prefabs, true, 4);
 
 		// The UI.
 		var game = ui.gameUI = Make("Game UI");
