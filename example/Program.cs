@@ -237,6 +237,7 @@ public class Scene {
 		var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		try {
 			switch (w.FirstOrDefault()) {
+			case null: break;
 			case "axis": Input.SetAxis(w[1], float.Parse(w[2])); break;
 			case "mouse": Input.mousePosition = new Vector3(float.Parse(w[1]), float.Parse(w[2])); break;
 			case "hold": Input.SetMouseButton(true); break;
@@ -261,12 +262,13 @@ public class Scene {
 	// What the screen would show, as plain text.
 	public string Show(){
 		var lines = new List<string> { "camera: " + Camera.main.gameObject.name };
-		foreach (var o in GameObject.FindGameObjectsWithTag("Untagged"))
-			foreach (var t in o.GetComponent<Text>() is Text text && text.enabled && !(text == ui.alertObject && text.rectTransform.anchoredPosition.y < -40) ? new[] { text } : new Text[0]) {
-				var s = t.transform.parent?.GetComponent<Selectable>();
-				lines.Add((s == null ? o.name : s.gameObject.name) + ": " + t.text.Replace("\n", " ")
-					+ (s is Toggle toggle ? toggle.isOn ? " [on]" : " [off]" : "") + (s != null && !s.IsInteractable() ? " (greyed)" : ""));
-			}
+		foreach (var o in GameObject.FindGameObjectsWithTag("Untagged")) {
+			var t = o.GetComponent<Text>();
+			if (t == null || !t.enabled || t == ui.alertObject && t.rectTransform.anchoredPosition.y < -40) continue; // the alert bar slid away
+			var s = t.transform.parent?.GetComponent<Selectable>();
+			lines.Add((s == null ? o.name : s.gameObject.name) + ": " + t.text.Replace("\n", " ")
+				+ (s is Toggle toggle ? toggle.isOn ? " [on]" : " [off]" : "") + (s != null && !s.IsInteractable() ? " (greyed)" : ""));
+		}
 		if (ui.bossUI.activeInHierarchy)
 			lines.Add($"hearts: {ui.health.Count(h => h.gameObject.activeInHierarchy)}, boss bar: {engine.boss.healthBar.rectTransform.sizeDelta.x:0}, fighter at ({fighter.transform.position.x:0.0}, {fighter.transform.position.y:0.0}), boss at ({engine.boss.transform.position.x:0.0}, {engine.boss.transform.position.y:0.0})");
 		else
