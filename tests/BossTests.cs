@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class BossTests {
@@ -13,12 +14,14 @@ public class BossTests {
 		Assert.Equal(1, Play.Coins);
 		var screen = scene.Run("press Climb", "show");
 		Assert.Contains("camera: Battle Camera\nhearts: 10, boss bar: 500", screen);
-		Assert.Contains("boss music: playing", screen);
+		Assert.Contains("music: muted, boss music: playing", screen);
 		Assert.Equal(0, Play.Coins);
 		Assert.Contains("diamond=10", File.ReadAllLines(save));
 
 		var boss = scene.engine.boss;
-		scene.Run("mouse 400 356", "hold", "wait 1", "release");
+		scene.Run("mouse 400 356", "wait 0.1", "hold", "wait 0.02");
+		Assert.Equal(scene.fighter.gun.transform.forward, GameObject.Find("Bullet").transform.forward); // the shot faces the aim
+		scene.Run("wait 0.88", "release");
 		Assert.InRange(boss.health, 390, 397);
 		Assert.Equal(boss.health / 400 * 500, boss.healthBar.rectTransform.sizeDelta.x);
 

@@ -80,7 +80,7 @@ public class GameEngine : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		music.mute = musicOn;
+		music.mute = musicOn || onBossBattle;
 		autoSaveTimer-=Time.deltaTime;
 		if(autoSaveTimer<=0){
 			Save();
@@ -152,6 +152,7 @@ public class GameEngine : MonoBehaviour {
 	public void UpgradeAxe(){
 		//2.33x Scaling based on the current power
 		if (gold>(100 + (coinSpawns*coinSpawns*2.33))) {
+			gold -= (int)(100 + (coinSpawns*coinSpawns*2.33));
 			coinSpawns ++; //Upgrades your axe if you got the coin to do so.
 		}
 	}

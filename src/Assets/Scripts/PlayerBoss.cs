@@ -68,7 +68,7 @@ public class PlayerBoss : MonoBehaviour {
 
 	private void Shoot(Vector3 forward){
 		GameObject o = Instantiate (bullet, transform.position, transform.rotation) as GameObject; // instantiates a bullet into the scene
-		o.transform.eulerAngles = gun.transform.forward;
+		o.transform.rotation = gun.transform.rotation;
 	}
 
 	public void TakeDamage(){
