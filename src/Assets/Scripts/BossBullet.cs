@@ -18,8 +18,8 @@ public class BossBullet : MonoBehaviour {
 		r = GetComponent<Rigidbody>();
 
 		if(!enemybullet){
-			int _r = Random.Range (0, 8);
-			switch (_r) {
+			int roll = Random.Range (0, 8);
+			switch (roll) {
 			case 0:
 				type = Coin.Type.Coin;
 				break;

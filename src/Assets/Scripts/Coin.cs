@@ -58,7 +58,7 @@ public class Coin : MonoBehaviour {
 		//set gem type!
 		type = t;
 		GetComponent<Animator>().SetTrigger(type.ToString ());
-		float _r = Random.Range (from.r, to.r);
-		GetComponent<SpriteRenderer>().color = new Color (_r, _r, _r, 1);
+		float shade = Random.Range (from.r, to.r);
+		GetComponent<SpriteRenderer>().color = new Color (shade, shade, shade, 1);
 	}
 }

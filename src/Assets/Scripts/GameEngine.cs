@@ -159,11 +159,11 @@ public class GameEngine : MonoBehaviour {
 
 	//Purchase a snail!
 	public void BuySnail(){
-		GameObject snailWow = Instantiate(snailGO, snailGO.transform.position, Quaternion.identity) as GameObject;
-		snails.Add (snailWow.GetComponent<Snail> ());
-		snailWow.GetComponent<Snail> ().vSpeed = Random.Range(0, 1f);
+		GameObject newSnail = Instantiate(snailGO, snailGO.transform.position, Quaternion.identity) as GameObject;
+		snails.Add (newSnail.GetComponent<Snail> ());
+		newSnail.GetComponent<Snail> ().vSpeed = Random.Range(0, 1f);
 
-		snailWow.transform.position = new Vector3(Random.Range(-7f, 7f), snailWow.transform.position.y, snailWow.transform.position.z);
+		newSnail.transform.position = new Vector3(Random.Range(-7f, 7f), newSnail.transform.position.y, newSnail.transform.position.z);
 	}
 
 	public void ToggleSound(){
@@ -319,10 +319,10 @@ public class GameEngine : MonoBehaviour {
 			BuySnail(); // snails loaded
 		}
 
-		string asdf = PlayerPrefs.GetString ("coinType");
+		string coinTypeName = PlayerPrefs.GetString ("coinType");
 
 		//bulllllshit string assignment
-		switch (asdf) {
+		switch (coinTypeName) {
 		case "Coin":
 			coinType = Coin.Type.Coin;
 			break;
